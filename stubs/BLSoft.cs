@@ -21,7 +21,7 @@ namespace BLSoft
         {
             get
             {
-                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Application.ProductName);
+                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName));
                 Directory.CreateDirectory(folder);
                 return Path.Combine(folder, DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             }

@@ -46,6 +46,9 @@ namespace dummyReader.Tests
                 {
                     try { body(); }
                     catch (Exception e) { error = e; }
+                    // A failed test leaves its windows open: close them so that the next test starts clean.
+                    Globals.exit = true;
+                    Forms.ForEach(f => f.Close());
                     done.Set();
                 });
                 done.Wait();
@@ -106,6 +109,12 @@ namespace dummyReader.Tests
         public static void Loaded(FormMain form)
         {
             Pump(() => Field<PictureBox>(form, "pictureBoxDBStatus").Image != null);
+        }
+
+        /// <summary>Brings a page to the front, as buttons on a hidden page can't be clicked.</summary>
+        public static void Page(FormMain form, string page)
+        {
+            Field<TabControl>(form, "radPageViewMain").SelectedTab = Field<TabPage>(form, page);
         }
 
         public static bool Connected(FormMain form)
