@@ -43,7 +43,11 @@ namespace BLSoft
                 file = CurrentLogFile;
                 File.AppendAllText(file, string.Empty);
             }
-            Process.Start(file);
+            // Mono 6 can no longer hand a file to the desktop's opener, so xdg-open is called by name there.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + file + "\"");
+            else
+                Process.Start(file);
         }
     }
 
