@@ -49,6 +49,7 @@ namespace dummyReader.Tests
                 TrayContext tray = Start(saved);
                 FormMain form = Forms.Single();
                 Assert.EndsWith("Feed read successfully.", ReadNow(form));
+                Assert.Equal("Feed read successfully.", Sql("SELECT message FROM agent_status WHERE module='Sports'"));
                 Assert.Equal("NHL 2", Sql("SELECT CONCAT(datafeedChar, ' ', hubID) FROM league"));
                 Assert.Equal("BOS MTL OTT TOR", Sql("SELECT GROUP_CONCAT(code ORDER BY code SEPARATOR ' ') FROM team"));
                 Assert.Equal(2L, Sql("SELECT COUNT(*) FROM score"));

@@ -8,7 +8,6 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
-using dummyReader;
 using dummyReader.Properties;
 using Xunit;
 
