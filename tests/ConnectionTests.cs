@@ -23,13 +23,12 @@ namespace dummyReader.Tests
             Run(() =>
             {
                 var shown = Answer("OK");
-                TrayContext tray = Start(Saved("Alpha", Password));
+                Start(Saved("Alpha", Password));
                 FormMain form = Forms.Single();
                 Assert.True(Connected(form));
                 Assert.Equal(new object[] { "Global", "Hub East", "Hub West" }, Field<ComboBox>(form, "comboBoxContentGroup").Items.Cast<object>());
                 Assert.Equal("Datafeed Inactive", Sql("SELECT message FROM agent_status WHERE module='Sports'"));
                 Assert.Empty(shown);
-                Menu(tray)[1].PerformClick();
             });
         }
 
@@ -38,7 +37,7 @@ namespace dummyReader.Tests
         {
             Run(() =>
             {
-                TrayContext tray = Start(Saved("Alpha", "wrong"));
+                Start(Saved("Alpha", "wrong"));
                 FormMain form = Forms.Single();
                 Assert.False(Connected(form));
                 Assert.Equal(0L, Sql("SELECT COUNT(*) FROM data_source"));
@@ -57,7 +56,6 @@ namespace dummyReader.Tests
                 test.PerformClick();
                 Assert.False(Connected(form));
                 Assert.Equal(new[] { "Successful connection to database.", "Successful connection to database.", "Could not connect to database." }, shown);
-                Menu(tray)[1].PerformClick();
             });
         }
 
@@ -72,7 +70,7 @@ namespace dummyReader.Tests
                 {
                     Run(() =>
                     {
-                        TrayContext tray = Start(Saved("Alpha", Password));
+                        Start(Saved("Alpha", Password));
                         FormMain form = Forms.Single();
                         Page(form, "radPageSetup");
                         TextBox url = Field<TextBox>(form, "textBoxFlowURL"), host = Field<TextBox>(form, "textBoxMysqlServer"), database = Field<TextBox>(form, "textBoxMysqlDatabase");
@@ -96,7 +94,6 @@ namespace dummyReader.Tests
                         Assert.Equal("superticker", database.Text);
                         Assert.Equal("Successful connection to database.", shown.Last());
                         Assert.True(Connected(form));
-                        Menu(tray)[1].PerformClick();
                     });
                 }
                 finally

@@ -46,7 +46,7 @@ namespace dummyReader.Tests
             saved.airsAtEnabled = true;
             Run(() =>
             {
-                TrayContext tray = Start(saved);
+                Start(saved);
                 FormMain form = Forms.Single();
                 Assert.EndsWith("Feed read successfully.", ReadNow(form));
                 Assert.Equal("Feed read successfully.", Sql("SELECT message FROM agent_status WHERE module='Sports'"));
@@ -66,7 +66,6 @@ namespace dummyReader.Tests
                 League("CAR,0,FLA,0,Pre,," + Today + ",21:00");
                 ReadNow(form);
                 Assert.Equal(DBNull.Value, Sql("SELECT onairstart FROM score WHERE ID=3"));
-                Menu(tray)[1].PerformClick();
             });
         }
 
@@ -76,12 +75,11 @@ namespace dummyReader.Tests
             League("BOS,2,TOR,3,Final,," + Today + ",19:00");
             Run(() =>
             {
-                TrayContext tray = Start(Saved("Alpha", Password, "nosuchbook", "book1"));
+                Start(Saved("Alpha", Password, "nosuchbook", "book1"));
                 Assert.Contains("nosuchbook", ReadNow(Forms.Single()));
                 Assert.Equal(1L, Sql("SELECT COUNT(*) FROM score"));
                 string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName), DateTime.Now.ToString("yyyy-MM-dd") + ".log");
                 Assert.Contains("Alpha: Requested entity was not found: spreadsheet nosuchbook", File.ReadAllText(log));
-                Menu(tray)[1].PerformClick();
             });
         }
     }

@@ -49,11 +49,10 @@ namespace dummyReader.Tests
                 Assert.Equal("otherdb", Settings.Default.Instances[1].DatabaseName);
                 Assert.Equal("127.0.0.1", Settings.Default.Instances[1].MySQLServer);
 
-                tray = Start();
+                Start();
                 Assert.Equal(new[] { "Alpha", "Beta" }, Forms.Select(f => f.Text));
                 Telerik.WinControls.UI.RadGridView grid = Field<Telerik.WinControls.UI.RadGridView>(Forms[1], "radGridSheets");
                 Assert.Equal(new[] { "s2", "s3" }, Enumerable.Range(0, grid.Rows.Count).Select(i => grid.Rows[i].Cells[0].Value));
-                Menu(tray)[1].PerformClick();
             });
         }
 
@@ -96,11 +95,10 @@ namespace dummyReader.Tests
         {
             Run(() =>
             {
-                TrayContext tray = Start(Saved("Alpha", "wrong"));
+                Start(Saved("Alpha", "wrong"));
                 var shown = Answer("OK");
                 Field<ToolStripMenuItem>(Forms[0], "aboutToolStripMenuItem").PerformClick();
                 Assert.Equal(new[] { "About" }, shown);
-                Menu(tray)[1].PerformClick();
             });
         }
     }
