@@ -82,8 +82,9 @@ namespace dummyReader
                 agentStatus.HeartBeat(false, "Application Closed", 0);
             }
 
-            // Get a list of Sheet IDs before we close
-            sheetIDs.Clear();
+            // Get a list of Sheet IDs before we close. A new list, as a running read may still be
+            // enumerating the old one.
+            sheetIDs = new List<string>();
             // Reads the grid back so edits made since loading are kept. Blank rows become null and
             // are skipped by ReadFeed.
             for (int j = 0; j < radGridSheets.Rows.Count; j++)
@@ -330,9 +331,9 @@ namespace dummyReader
                 }
             }
 
-            // The timer and Read Now are usable only when the database is reachable and the feed
-            // is enabled.
-            timerDatafeed.Enabled = radButtonReadNow.Enabled = (dbOK & enabled);
+            // The timer and Read Now are usable only when the database is reachable, the feed is
+            // enabled and no read is running; a running read's completion restarts them.
+            timerDatafeed.Enabled = radButtonReadNow.Enabled = (dbOK & enabled & !bgWorkerDatafeed.IsBusy);
         }
         
         private ReaderUtils.AgentStatus agentStatus = new ReaderUtils.AgentStatus();
@@ -363,22 +364,24 @@ namespace dummyReader
                     agentStatus.HeartBeat(true, "Datafeed Inactive", this.clockInterval);
                 }
 
-                // Get/Create DataSourceID
-                dataSourceID = 0;
+                // Get/Create DataSourceID. It is looked up in a local, so a running read never sees
+                // a passing 0.
+                int sourceID = 0;
                 try
                 {
                     // SourceTracking and the hub query below both run on dbConnGUI, so callers
                     // must call ToggleDBStatus(true) while that connection is still open and
                     // disconnect only afterwards.
                     ReaderUtils.SourceTracking sourceTracking = new ReaderUtils.SourceTracking(dbConnGUI, string.Empty);
-                    // If the lookup throws, dataSourceID stays 0 and every league, team and score
+                    // If the lookup throws, dataSourceID becomes 0 and every league, team and score
                     // written by the datafeed carries source 0.
-                    dataSourceID = sourceTracking.GetSourceId("Google Sheets", "Google", ReaderUtils.SourceTracking.SourceType.OTHER, "http://google.com", null);
+                    sourceID = sourceTracking.GetSourceId("Google Sheets", "Google", ReaderUtils.SourceTracking.SourceType.OTHER, "http://google.com", null);
                 }
                 catch (Exception ex)
                 {
                     BLSoft.ErrorLog.Log(BLSoft.ErrorLogType.GENERAL, string.Format("{0}: {1}", instanceName, ex.Message));
                 }
+                dataSourceID = sourceID;
                 
                 // Update combo box
                 comboBoxContentGroup.Items.Clear();
@@ -395,8 +398,10 @@ namespace dummyReader
                     while (myReader.Read())
                     {
                         string name = myReader.GetString(1);
-                        // A duplicate hub_name, or one named "Global", makes Dictionary.Add throw
-                        // ArgumentException.
+                        // A duplicate hub_name, or one named "Global", keeps the group listed
+                        // first.
+                        if (contentGroups.ContainsKey(name))
+                            continue;
                         contentGroups.Add(name, myReader.GetInt32(0));
                         comboBoxContentGroup.Items.Add(name);
                     }
@@ -417,7 +422,7 @@ namespace dummyReader
             }
 
             comboBoxContentGroup.Enabled = dbOK;
-            timerDatafeed.Enabled = radButtonReadNow.Enabled = (dbOK & enabled);
+            timerDatafeed.Enabled = radButtonReadNow.Enabled = (dbOK & enabled & !bgWorkerDatafeed.IsBusy);
         }
         #endregion
         private void buttonTestDBConnect_Click(object sender, EventArgs e)
@@ -449,9 +454,10 @@ namespace dummyReader
         #region Read Datafeed
         private void timerDatafeed_Tick(object sender, EventArgs e)
         {
-            // The read fires only when the countdown hits exactly 0.
+            // The read fires once the countdown reaches 0. It may be below 0 when a read ended with
+            // the feed disabled or the database unreachable, and the timer has been restarted since.
             clockSeconds--;
-            if (clockSeconds == 0)
+            if (clockSeconds <= 0)
             {
                 // The timer stops and both buttons are disabled so no second read can start while
                 // bgWorkerDatafeed is busy. RunWorkerAsync throws if the worker is already
@@ -483,8 +489,7 @@ namespace dummyReader
         private string errMsg = string.Empty;
         private void backgroundWorkerDatafeed_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Only errors stored by ReadFeed reach errMsg. Failures in DoWork outside ReadFeed are
-            // written to the log only.
+            // DoWork and ReadFeed store their errors in errMsg, so an empty errMsg means success.
             if (errMsg.Length == 0)
             {
                 errMsg = "Feed read successfully.";
@@ -527,6 +532,7 @@ namespace dummyReader
             DBInit();
             if (!DBConnect())
             {
+                errMsg = "Could not connect to database.";
                 return;
             }
 
@@ -545,6 +551,7 @@ namespace dummyReader
             catch (Exception ex)
             {
                 BLSoft.ErrorLog.Log(BLSoft.ErrorLogType.GENERAL, string.Format("{0}: {1}", instanceName, ex.Message));
+                errMsg = ex.Message;
             }
 
             DBDisconnect();

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
 using Xunit;
 using static dummyReader.Tests.Ui;
 
@@ -70,16 +72,56 @@ namespace dummyReader.Tests
         }
 
         [Fact]
-        public void AnUnknownSheetIDIsLoggedAndShown()
+        public void AnUnknownSheetIDOrAnUnreachableDatabaseIsLoggedAndShown()
         {
             League("BOS,2,TOR,3,Final,," + Today + ",19:00");
             Run(() =>
             {
                 Start(Saved("Alpha", Password, "nosuchbook", "book1"));
-                Assert.Contains("nosuchbook", ReadNow(Forms.Single()));
+                FormMain form = Forms.Single();
+                Assert.Contains("nosuchbook", ReadNow(form));
                 Assert.Equal(1L, Sql("SELECT COUNT(*) FROM score"));
                 string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName), DateTime.Now.ToString("yyyy-MM-dd") + ".log");
                 Assert.Contains("Alpha: Requested entity was not found: spreadsheet nosuchbook", File.ReadAllText(log));
+
+                // The database turns the read away after the connection check let it through.
+                typeof(FormMain).GetField("MySQLPassword", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, "wrong");
+                Assert.EndsWith("Could not connect to database.", ReadNow(form));
+                Assert.Equal("Could not connect to database.", Sql("SELECT message FROM agent_status WHERE module='Sports'"));
+            });
+        }
+
+        [Fact]
+        public void TestingTheConnectionDuringAReadNeitherStartsASecondReadNorStopsTheFeed()
+        {
+            League("MTL,1,OTT,0,2nd,12:00," + Today + ",19:30");
+            Run(() =>
+            {
+                Start(Saved("Alpha", Password, "book1"));
+                FormMain form = Forms.Single();
+                Answer("OK");
+                Field<Button>(form, "radButtonPlayPause").PerformClick();
+                Button readNow = Field<Button>(form, "radButtonReadNow"), test = Field<Button>(form, "radButtonTestDBConnect");
+                TextBox password = Field<TextBox>(form, "textBoxMysqlPassword"), status = Field<TextBox>(form, "textBoxStatus");
+                // Locking the scores holds the read until the lock's connection closes.
+                using (MySqlConnection lockScores = new MySqlConnection("server=localhost;database=superticker;user id=Updater;pooling=false;password=" + Password))
+                {
+                    lockScores.Open();
+                    new MySqlCommand("LOCK TABLES score WRITE", lockScores).ExecuteNonQuery();
+                    readNow.PerformClick();
+                    Page(form, "radPageSetup");
+                    test.PerformClick();
+                    Assert.False(readNow.Enabled || Field<Timer>(form, "timerDatafeed").Enabled);
+                    password.Text = "wrong";
+                    test.PerformClick();
+                }
+                Pump(() => !status.Text.EndsWith("Reading Feed"));
+
+                // The read ended with the database unreachable; once it is back, the timer reads again.
+                League("MTL,2,OTT,0,3rd,05:00," + Today + ",19:30");
+                password.Text = Password;
+                test.PerformClick();
+                Pump(() => "2".Equals(Sql("SELECT vscore FROM score")));
             });
         }
     }
