@@ -33,7 +33,7 @@ namespace dummyReader
             // The clockSeconds setter writes textBoxClock, so this must run after
             // InitializeComponent. The default of 15 minutes gives 900 seconds, shown as "15:00".
             clockSeconds = clockInterval * 60;
-            numericUpDownDatafeedInterval.Value = (decimal)clockInterval;
+            numericUpDownDatafeedInterval.Value = clockInterval;
             ignoreEvents = false;
 
             // Empty objects so the State checks and property sets don't hit null before DBInit or
