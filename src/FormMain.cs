@@ -686,7 +686,7 @@ namespace dummyReader
                             }
                             else
                             {
-                                dbCommand.CommandText += string.Format(" AND L.hubID IS NULL", hubID);
+                                dbCommand.CommandText += " AND L.hubID IS NULL";
                             }
 
                             MySqlDataReader myReader = dbCommand.ExecuteReader();
@@ -741,7 +741,7 @@ namespace dummyReader
                                 }
                                 else
                                 {
-                                    dbCommand.CommandText += string.Format(" AND hubID IS NULL", hubID);
+                                    dbCommand.CommandText += " AND hubID IS NULL";
                                 }
 
                                 myReader = dbCommand.ExecuteReader();
