@@ -538,11 +538,10 @@ namespace dummyReader
 
             try
             {
-                MySqlTransaction dbTran;
                 // The whole read runs in one transaction. ReadFeed catches errors per sheet, so
                 // rows written before a sheet failed still commit. An exception that escapes, such
                 // as from Commit, disposes the transaction uncommitted and rolls it back.
-                using (dbTran = dbConn.BeginTransaction())
+                using (MySqlTransaction dbTran = dbConn.BeginTransaction())
                 {
                     ReadFeed();
                     dbTran.Commit();
