@@ -104,7 +104,7 @@ namespace dummyReader.Tests
                 Button readNow = Field<Button>(form, "radButtonReadNow"), test = Field<Button>(form, "radButtonTestDBConnect");
                 TextBox password = Field<TextBox>(form, "textBoxMysqlPassword"), status = Field<TextBox>(form, "textBoxStatus");
                 // Locking the scores holds the read until the lock's connection closes.
-                using (MySqlConnection lockScores = new MySqlConnection("server=localhost;database=superticker;user id=Updater;pooling=false;password=" + Password))
+                using (MySqlConnection lockScores = new MySqlConnection(ConnectionString + ";pooling=false"))
                 {
                     lockScores.Open();
                     new MySqlCommand("LOCK TABLES score WRITE", lockScores).ExecuteNonQuery();

@@ -19,6 +19,7 @@ namespace dummyReader.Tests
     static class Ui
     {
         public static readonly string Password = Environment.GetEnvironmentVariable("TEST_DB_PASSWORD") ?? "updaterpw";
+        public static readonly string ConnectionString = "server=localhost;database=superticker;user id=Updater;password=" + Password;
 
         // Mono's WinForms posts every background completion to the first thread that used it, so all
         // the tests run on one UI thread.
@@ -152,7 +153,7 @@ namespace dummyReader.Tests
 
         public static object Sql(string sql)
         {
-            using (MySqlConnection conn = new MySqlConnection("server=localhost;database=superticker;user id=Updater;password=" + Password))
+            using (MySqlConnection conn = new MySqlConnection(ConnectionString))
             using (MySqlCommand cmd = new MySqlCommand(sql, conn))
             {
                 conn.Open();
